@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>Each test starts on a new build of the example's own scene and drives it by its typed commands.</summary>
+public abstract class SceneTest {
+	protected SceneTest () => Game.Build();
+
+	protected static void Run (params string[] lines) {
+		foreach (string line in lines)
+			Game.Command(line);
+	}
+
+	protected static T Script<T> (string path) where T : Component => GameObject.Find(path).GetComponent<T>();
+}
