@@ -146,6 +146,13 @@ namespace UnityEngine {
 
 		static List<MonoBehaviour> Scripts () => Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
+		/// <summary>Calls the method on each enabled script that is still in the scene.</summary>
+		static void Send (string method) {
+			foreach (MonoBehaviour s in Scripts())
+				if (s.enabled && !s.destroyed && s.gameObject.live)
+					s.Call(method);
+		}
+
 		static void Frame () {
 			frame++;
 			Time.real += 1 / 60.0;
@@ -160,15 +167,11 @@ namespace UnityEngine {
 				if (s.Call("Start") is System.Collections.IEnumerator routine)
 					s.StartCoroutine(routine);
 			}
-			foreach (MonoBehaviour s in Scripts())
-				if (s.enabled && !s.destroyed && s.gameObject.live)
-					s.Call("Update");
+			Send("Update");
 			foreach (MonoBehaviour s in Scripts())
 				s.StepCoroutines();
 			labels.Clear();
-			foreach (MonoBehaviour s in Scripts())
-				if (s.enabled && !s.destroyed && s.gameObject.live)
-					s.Call("OnGUI");
+			Send("OnGUI");
 			foreach (string text in labels.Except(shown))
 				Console.WriteLine(text);
 			shown = labels.ToList();
