@@ -70,13 +70,14 @@ public static class Game {
 		GameObject fade = Make("Fade", new Vector3());
 		Add<GUITexture>(fade);
 		Add<ResizeToFit1>(fade, s => s.speed = 2);
-		Add<GUITexture>(Make("Background", new Vector3()));
-		Add<ResizeToFit>(GameObject.Find("Background"));
+		GameObject background = Make("Background", new Vector3());
+		Add<GUITexture>(background);
+		Add<ResizeToFit>(background);
 		string[] buttons = { "Continue", "Settings", "Quit" };
 		for (int i = 0; i < buttons.Length; i++) {
 			GameObject b = Make(buttons[i], new Vector3(), main);
 			Add<GUITexture>(b);
-			Add<MenuButton>(b, s => s.pos = 100 - 50 * Array.IndexOf(buttons, b.name));
+			Add<MenuButton>(b, s => s.pos = 100 - 50 * i);
 		}
 		Add<Settings>(GameObject.Find("MainGroup/Settings"), s => { s.main = main.transform; s.sett = sett.transform; s.bg = bg.transform; });
 		Add<Quit>(GameObject.Find("MainGroup/Quit"), s => { s.bg = bg; s.main = main; s.hide = fade; });
@@ -99,11 +100,12 @@ public static class Game {
 		GameObject mount = Make("SecurityMount", new Vector3(27, 4.5f, -17));
 		mount.transform.rotation = Quaternion.Euler(90, 0, 0);
 		GameObject security = Make("SecurityCamera", mount.transform.position, mount);
-		Make("Glass", security.transform.position, security).transform.localRotation = Quaternion.Euler(0, 180, 0);
+		Transform glass = Make("Glass", security.transform.position, security).transform;
+		glass.localRotation = Quaternion.Euler(0, 180, 0);
 		Add<cameraCode>(security, s => {
 			s.cam = Add<Camera>(security);
 			s.lightComp = Add<Light>(security);
-			s.glass = GameObject.Find("SecurityCamera/Glass").transform;
+			s.glass = glass;
 			s.cone = Make("Cone", security.transform.position, security).transform;
 			s.player = player.transform;
 			s.playerRenderer = player.GetComponent<Renderer>();
