@@ -44,7 +44,7 @@ public class cameraCode : MonoBehaviour
 		// to 100 takes 50 seconds.
 		transform.localRotation = Quaternion.Euler(0, 0, Mathf.PingPong(Time.time * speed, rotAmount));
 		RaycastHit hit = new RaycastHit();
-		if (Physics.Raycast(transform.position, player.position, out hit) && IsRenderedFrom(playerRenderer, cam) && !didSpawn)
+		if (Physics.Raycast(transform.position, player.position - transform.position, out hit) && IsRenderedFrom(playerRenderer, cam) && !didSpawn)
 				SpawnEnemy(hit.collider.gameObject.transform.position);
 	}
 

@@ -21,6 +21,12 @@ public class WatcherTests : SceneTest {
 	}
 
 	[Fact]
+	public void SecurityCameraSeesThePlayerBelowItInTheOpen () {
+		Run("move SecurityMount 0 4.5 -30", "wait 1");
+		Assert.True(gameOver);
+	}
+
+	[Fact]
 	public void ExplorerDetoursToTheEndWaitsThereAndDrivesBackToItsStart () {
 		robot_explorer robot = Script<robot_explorer>("Explorer");
 		Run("wait 1");
