@@ -136,7 +136,7 @@ public static class Game {
 		Add<robot_offroader>(offroader, s => {
 			s.pos = new[] { new Vector3(10, 1, -10), new Vector3(10, 1, 5), new Vector3(0, 1, 5), new Vector3(0, 1, -10) };
 			s.speed = 3;
-			s.damping = 3;
+			s.damping = 8;
 			s.cameraObj = eye.transform;
 			s.cone = Make("Cone", eye.transform.position, eye).transform;
 			s.player = player.transform;

@@ -17,6 +17,7 @@ public class robot_offroader : MonoBehaviour {
 	public Transform cameraObj;
 	public bool playerSeen;
 	public GameObject guiThings;
+	private bool refreshing;
 
 /// <summary>
 /// Start needs pos to hold at least one point and posNum to be a valid index into it.
@@ -135,6 +136,7 @@ public void GoToTarget ()
 			posNum = 0;
 		}
 		target = pos[posNum];
+		slowDown = false;
 		rotationPause = true;
 		}
 	}
@@ -144,15 +146,17 @@ public void LookAtTarget ()
 {
 	Quaternion rotation = Quaternion.LookRotation(target - transform.position);
 	transform.rotation = Quaternion.Slerp(transform.rotation,rotation,Time.deltaTime*damping);
-	// A Refresh starts on every frame of the turn, and the first one ends the pause 1 s after the
-	// turn began.
-	StartCoroutine(Refresh());
+	// One Refresh runs per turn and ends the pause 1 s after the turn began.
+	if (!refreshing)
+		StartCoroutine(Refresh());
 }
 
 public IEnumerator Refresh ()
 {
+	refreshing = true;
 	yield return new WaitForSeconds(1);
 	rotationPause = false;
+	refreshing = false;
 }
 
 public bool IsRenderedFrom(Renderer ren, Camera cam) 

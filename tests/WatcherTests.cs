@@ -61,6 +61,13 @@ public class WatcherTests : SceneTest {
 		Assert.True(robot.rotationPause);
 		Run("wait 0.2");
 		Assert.False(robot.rotationPause);
+		// Later legs run at full speed too: 15 units at 3 a second.
+		Assert.True(RunUntil(() => robot.posNum == 2, 6));
+		// A waypoint reached within a second of the last turn still gets its whole turn.
+		Run("wait 1.1", "move Offroader 1 1 5");
+		Assert.True(RunUntil(() => robot.posNum == 3, 1));
+		Run("wait 0.9");
+		Assert.True(robot.rotationPause);
 		Assert.True(RunUntil(() => robot.posNum == 0, 120));
 		Assert.Equal(robot.pos[0], robot.target);
 		Assert.True(robot.rotationPause);
