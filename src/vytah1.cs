@@ -11,6 +11,7 @@ public class vytah1 : MonoBehaviour {
 	public float newPos1;
 	public float newPos2;
 	public float speed;
+	private bool queued;
 	public void Start () 
 	{
 		// These are the closed x values, and newPos1 and newPos2 are world-space offsets from
@@ -41,14 +42,17 @@ public void Update ()
 		lavPos = vytahLav.position;
 		lavPos.x = Mathf.Lerp(vytahLav.position.x,oldPos1+newPos1,Time.deltaTime*speed);
 		vytahLav.position = lavPos;
-		// One Queue starts per open frame, and the first closes the doors 5 s after opening.
-		StartCoroutine(Queue());
+		// One Queue runs per opening and closes the doors 5 s after it began.
+		if (!queued)
+			StartCoroutine(Queue());
 	}
 }
 
 public IEnumerator Queue()
 {
+	queued = true;
 	yield return new WaitForSeconds(5);
 	open = false;
+	queued = false;
 }
 }

@@ -14,6 +14,9 @@ public class LiftTests : SceneTest {
 		Run("wait 6");
 		Assert.Equal(49.5f, X("Lift/Left"), 2);
 		Assert.Equal(50.5f, X("Lift/Right"), 2);
+		// Reopened soon after closing, they again stay open for 5 s.
+		Run("use LiftButton", "wait 4.9");
+		Assert.True(Script<vytah1>("Lift").open);
 	}
 
 	[Fact]
@@ -22,6 +25,8 @@ public class LiftTests : SceneTest {
 		Assert.Equal(69.5f - 1, X("SlowLift/Left"), 2);
 		Run("wait 1");
 		Assert.False(Script<vytahOpen>("SlowLift").open);
+		Run("set SlowLift open true", "wait 9.9");
+		Assert.True(Script<vytahOpen>("SlowLift").open);
 	}
 
 	[Fact]
