@@ -29,6 +29,7 @@ public class robot_explorer : MonoBehaviour
 	public LayerMask mask;
 	public LayerMask mask2;
 	public LayerMask mask3;
+	private bool queued;
 
 
 	public virtual void OnGUI () {
@@ -53,7 +54,8 @@ public class robot_explorer : MonoBehaviour
 			DetectTarget();
 			DetectPlayer();
 			//end
-			if (getBackQueue)
+			// One Queue runs per wait at the end.
+			if (getBackQueue && !queued)
 				StartCoroutine_Auto(Queue());
 		}
 	}
@@ -94,9 +96,11 @@ public class robot_explorer : MonoBehaviour
 	}
 
 	public virtual IEnumerator Queue () {
+				queued = true;
 				yield return new WaitForSeconds (5);
 				getBack = true;
 				getBackQueue = false;
+				queued = false;
 	}
 
 	public virtual void DetectTarget () {

@@ -38,7 +38,10 @@ public class WatcherTests : SceneTest {
 		Assert.False(robot.getBack);
 		Run("wait 1");
 		Assert.True(robot.getBack);
-		Assert.True(RunUntil(() => robot.stop, 20));
+		// Reload on the way back sends it to the end again, to wait there its 5 s anew.
+		Run("button Reload", "wait 4.5");
+		Assert.False(robot.getBack);
+		Assert.True(RunUntil(() => robot.stop, 25));
 		Assert.InRange(Vector3.Distance(robot.transform.position, robot.startPos), 0, 0.2f + robot.rigidbody.velocity.magnitude / 60);
 	}
 
