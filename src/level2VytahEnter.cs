@@ -1,13 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using UnityScript.Lang;
 using UnityEngine;
 [System.Serializable]
 public class level2VytahEnter : MonoBehaviour{
 	public float amount;
 	public float speed;
-	private bool can;
+	private bool canMove;
 	
 	public level2VytahEnter (){
 		amount = 20f;
@@ -15,27 +14,23 @@ public class level2VytahEnter : MonoBehaviour{
 	}
 	
 	/// <summary>
-	/// Update stays idle until this coroutine sets can, half a second in.
+	/// Update stays idle until this coroutine sets canMove, half a second in.
 	/// </summary>
-	public virtual System.Collections.IEnumerator Start (){
-		yield return new UnityEngine.WaitForSeconds(0.5f);
-		can = true;
-		yield break;
+	public virtual IEnumerator Start (){
+		yield return new WaitForSeconds(0.5f);
+		canMove = true;
 	}
 	
 	public virtual void Update (){
-		if(can)
+		if(canMove)
 		{
 			// Covers deltaTime*speed of the remaining gap per frame (about 3.3% at 60 fps, speed
 			// 2), so it eases in without quite arriving.
-			float y = UnityEngine.Mathf.Lerp(this.transform.position.y, amount, UnityEngine.Time.deltaTime * speed);
-			Vector3 newPos = this.transform.position;
+			float y = Mathf.Lerp(transform.position.y, amount, Time.deltaTime * speed);
+			Vector3 newPos = transform.position;
 			newPos.y = y;
-			this.transform.position = newPos;
+			transform.position = newPos;
 		}
-	}
-	
-	public virtual void Main (){
 	}
 	
 }
