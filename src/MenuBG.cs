@@ -77,11 +77,9 @@ public class MenuBG : MonoBehaviour
 		}
 
 		// At 60 fps deltaTime*5 is about 0.083, so each frame closes about 8% of the gap to pos.
-		float tempVar_g = Mathf.Lerp(transform.position.x, pos, deltaTime*5);
-		Vector3 tempVar_h = transform.position;
-		float tempVar_i;
-		tempVar_h.x = tempVar_i = tempVar_g;
-		transform.position = tempVar_h;
+		Vector3 position = transform.position;
+		position.x = Mathf.Lerp(transform.position.x, pos, deltaTime*5);
+		transform.position = position;
 	}
 
 	public virtual IEnumerator UnStop () {

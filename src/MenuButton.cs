@@ -14,21 +14,18 @@ public class MenuButton : MonoBehaviour
 	/// buttons slide on a slanted line; y 100, angle 0.5, offset 20 gives x 70.
 	/// </summary>
 	public virtual void Update () {
-		GUITexture E = (GUITexture) gameObject.GetComponent (typeof(GUITexture));
+		GUITexture texture = gameObject.GetComponent<GUITexture>();
 
-		groupPos = (((transform.parent.gameObject.GetComponent (typeof(MenuGroup))) as MenuGroup)).groupPos;
-		angle = (((transform.parent.gameObject.GetComponent (typeof(MenuGroup))) as MenuGroup)).angle;
-		offset = (((transform.parent.gameObject.GetComponent (typeof(MenuGroup))) as MenuGroup)).offset;
+		groupPos = transform.parent.gameObject.GetComponent<MenuGroup>().groupPos;
+		angle = transform.parent.gameObject.GetComponent<MenuGroup>().angle;
+		offset = transform.parent.gameObject.GetComponent<MenuGroup>().offset;
 
-		float tempVar_j = groupPos + pos;
-		Rect tempVar_k = E.pixelInset;
-		float tempVar_l;
-		tempVar_k.y = tempVar_l = tempVar_j;
-		E.pixelInset = tempVar_k;
+		Rect inset = texture.pixelInset;
+		inset.y = groupPos + pos;
+		texture.pixelInset = inset;
 
-		tempVar_l = E.pixelInset.y * angle + offset;
-		Rect tempVar_m = E.pixelInset;
-		tempVar_m.x = tempVar_l;
-		E.pixelInset = tempVar_m;
+		inset = texture.pixelInset;
+		inset.x = texture.pixelInset.y * angle + offset;
+		texture.pixelInset = inset;
 	}
 }

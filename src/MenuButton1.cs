@@ -11,24 +11,21 @@ public class MenuButton1 : MonoBehaviour
 
 	/// <summary>
 	/// Same layout as MenuButton but driven by the parent SettingsGroup; without that component on
-	/// the parent the cast gives null.
+	/// the parent the lookup gives null.
 	/// </summary>
 	public virtual void Update () {
-		GUITexture E = (GUITexture) gameObject.GetComponent (typeof(GUITexture));
+		GUITexture texture = gameObject.GetComponent<GUITexture>();
 
-		groupPos = (((transform.parent.gameObject.GetComponent (typeof(SettingsGroup))) as SettingsGroup)).groupPos;
-		angle = (((transform.parent.gameObject.GetComponent (typeof(SettingsGroup))) as SettingsGroup)).angle;
-		offset = (((transform.parent.gameObject.GetComponent (typeof(SettingsGroup))) as SettingsGroup)).offset;
+		groupPos = transform.parent.gameObject.GetComponent<SettingsGroup>().groupPos;
+		angle = transform.parent.gameObject.GetComponent<SettingsGroup>().angle;
+		offset = transform.parent.gameObject.GetComponent<SettingsGroup>().offset;
 
-		float tempVar_bx = groupPos + pos;
-		Rect tempVar_by = E.pixelInset;
-		float tempVar_bz;
-		tempVar_by.y = tempVar_bz = tempVar_bx;
-		E.pixelInset = tempVar_by;
+		Rect inset = texture.pixelInset;
+		inset.y = groupPos + pos;
+		texture.pixelInset = inset;
 
-		tempVar_bz = E.pixelInset.y * angle + offset;
-		Rect tempVar_cf = E.pixelInset;
-		tempVar_cf.x = tempVar_bz;
-		E.pixelInset = tempVar_cf;
+		inset = texture.pixelInset;
+		inset.x = texture.pixelInset.y * angle + offset;
+		texture.pixelInset = inset;
 	}
 }

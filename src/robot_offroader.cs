@@ -92,17 +92,14 @@ Vector3 coneScale = cone.localScale;
 coneScale.y = newScale;
 cone.localScale = coneScale;
 // x and z follow y, so a y of 0.16 gives an x of 0.5 and a z of about 1.55.
-float neswScale = newScale*1.5625f*2;
 coneScale = cone.localScale;
-coneScale.x = neswScale;
+coneScale.x = newScale*1.5625f*2;
 cone.localScale = coneScale;
-float newScale1 = newScale*4.85f*2;
 coneScale = cone.localScale;
-coneScale.z = newScale1;
+coneScale.z = newScale*4.85f*2;
 cone.localScale = coneScale;
-float newPos1 = newPos;
 Vector3 conePos = cone.localPosition;
-conePos.x = newPos1;
+conePos.x = newPos;
 cone.localPosition = conePos;
 }
 

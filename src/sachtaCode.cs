@@ -17,7 +17,7 @@ public void Update ()
 {
 	if (closed == true)
 	{
-		point = oldPoint+0;
+		point = oldPoint;
 	}
 	else
 	{
