@@ -24,7 +24,7 @@ public class MenuBG : MonoBehaviour
 	public virtual void Start () {
 		Screen.lockCursor = true;
 		Screen.showCursor = false;
-		(cursor.GetComponent (typeof(GUITexture)) as GUITexture).enabled = false;
+		cursor.GetComponent<GUITexture>().enabled = false;
 	}
 
 	public virtual void UnPause () {
@@ -33,7 +33,7 @@ public class MenuBG : MonoBehaviour
 		StartCoroutine_Auto(UnStop());
 		paused = false;
 		Time.timeScale = 1f;
-		(cursor.GetComponent (typeof(GUITexture)) as GUITexture).enabled = false;
+		cursor.GetComponent<GUITexture>().enabled = false;
 		Screen.lockCursor = true;
 	}
 
@@ -73,7 +73,7 @@ public class MenuBG : MonoBehaviour
 			paused = true;
 			// Eases timeScale toward 0 each frame at rate 1.5 instead of freezing at once.
 			Time.timeScale = Mathf.Lerp(Time.timeScale, 0, deltaTime*1.5f);
-			(cursor.GetComponent (typeof(GUITexture)) as GUITexture).enabled = true;
+			cursor.GetComponent<GUITexture>().enabled = true;
 		}
 
 		// At 60 fps deltaTime*5 is about 0.083, so each frame closes about 8% of the gap to pos.
@@ -105,7 +105,7 @@ public class MenuBG : MonoBehaviour
 		while (Time.realtimeSinceStartup < pauseEndTimeD)
 			yield return 0;
 		Time.timeScale = 0f;
-		(cursor.GetComponent (typeof(GUITexture)) as GUITexture).enabled = true;
+		cursor.GetComponent<GUITexture>().enabled = true;
 		Screen.lockCursor = false;
 	}
 }

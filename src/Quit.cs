@@ -11,8 +11,8 @@ public class Quit : MonoBehaviour
 	public GameObject hide;
 
 	public virtual void OnMouseDown () {
-		(bg.GetComponent ("MenuBG") as MenuBG).UnPauseB();
-		(main.GetComponent ("MenuGroup") as MenuGroup).UnPause();
+		bg.GetComponent<MenuBG>().UnPauseB();
+		main.GetComponent<MenuGroup>().UnPause();
 		StartCoroutine_Auto(QueueA());
 	}
 
@@ -24,7 +24,7 @@ public class Quit : MonoBehaviour
 		float pauseEndTimeA = Time.realtimeSinceStartup + 1f;
 		while (Time.realtimeSinceStartup < pauseEndTimeA)
 			yield return 0;
-		(hide.GetComponent ("ResizeToFit1") as ResizeToFit1).Hide();
+		hide.GetComponent<ResizeToFit1>().Hide();
 		float pauseEndTimeB = Time.realtimeSinceStartup + 2f;
 		while (Time.realtimeSinceStartup < pauseEndTimeB)
 			yield return 0;

@@ -8,6 +8,6 @@ public class ResizeToFit : MonoBehaviour
 	/// Recomputed every frame so the texture follows window resizes, centred on the origin.
 	/// </summary>
 	public virtual void Update () {
-		(gameObject.GetComponent (typeof(GUITexture)) as GUITexture).pixelInset = new Rect(Screen.width / 2 * - 1, Screen.height / 2 * - 1, Screen.width, Screen.height);
+		gameObject.GetComponent<GUITexture>().pixelInset = new Rect(Screen.width / 2 * - 1, Screen.height / 2 * - 1, Screen.width, Screen.height);
 	}
 }

@@ -32,6 +32,6 @@ public class ResizeToFit1 : MonoBehaviour
 
 		// Real-time delta keeps it moving at timeScale zero.
 		pos = Mathf.Lerp(pos, newPos, deltaTime * speed);
-		(gameObject.GetComponent (typeof(GUITexture)) as GUITexture).pixelInset = new Rect(Screen.width / 2 * -3 + pos, (Screen.height + 150) / 2 * -1, Screen.width * 3, Screen.height + 150);
+		gameObject.GetComponent<GUITexture>().pixelInset = new Rect(Screen.width / 2 * -3 + pos, (Screen.height + 150) / 2 * -1, Screen.width * 3, Screen.height + 150);
 	}
 }

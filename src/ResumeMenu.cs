@@ -10,8 +10,8 @@ public class ResumeMenu : MonoBehaviour
 	public virtual void Update () {
 		// stop makes this hand-off run once; it also hides the Continue button.
 		if (gameOver && !stop) {
-			((GameObject.Find("MainGroup").GetComponent ("MenuGroup")) as MenuGroup).gameOver = true;
-			((GameObject.Find("MenuBG").GetComponent ("MenuBG")) as MenuBG).gameOver = true;
+			GameObject.Find("MainGroup").GetComponent<MenuGroup>().gameOver = true;
+			GameObject.Find("MenuBG").GetComponent<MenuBG>().gameOver = true;
 			GameObject.Find ("MainGroup/Continue").active = false;
 			stop = true;
 		}

@@ -15,19 +15,19 @@ public class Settings : MonoBehaviour
 	/// </summary>
 	public virtual void OnMouseDown () {
 		if (!settings) {
-			(bg.gameObject.GetComponent ("MenuBG") as MenuBG).stop = true;
-			(main.gameObject.GetComponent ("MenuGroup") as MenuGroup).stop = true;
-			(main.gameObject.GetComponent ("MenuGroup") as MenuGroup).middlePos = -600f;
-			(sett.gameObject.GetComponent ("SettingsGroup") as SettingsGroup).groupPos = 600f;
-			(sett.gameObject.GetComponent ("SettingsGroup") as SettingsGroup).middlePos = 0f;
+			bg.gameObject.GetComponent<MenuBG>().stop = true;
+			main.gameObject.GetComponent<MenuGroup>().stop = true;
+			main.gameObject.GetComponent<MenuGroup>().middlePos = -600f;
+			sett.gameObject.GetComponent<SettingsGroup>().groupPos = 600f;
+			sett.gameObject.GetComponent<SettingsGroup>().middlePos = 0f;
 		}
 		else {
-			(bg.gameObject.GetComponent ("MenuBG") as MenuBG).stop = false;
-			(main.gameObject.GetComponent ("MenuGroup") as MenuGroup).stop = false;
-			(main.gameObject.GetComponent ("MenuGroup") as MenuGroup).middlePos = 0f;
-			(main.gameObject.GetComponent ("MenuGroup") as MenuGroup).groupPos = 600f;
-			(sett.gameObject.GetComponent ("SettingsGroup") as SettingsGroup).middlePos = -600f;
-			(sett.gameObject.GetComponent ("SettingsGroup") as SettingsGroup).groupPos = 600f;
+			bg.gameObject.GetComponent<MenuBG>().stop = false;
+			main.gameObject.GetComponent<MenuGroup>().stop = false;
+			main.gameObject.GetComponent<MenuGroup>().middlePos = 0f;
+			main.gameObject.GetComponent<MenuGroup>().groupPos = 600f;
+			sett.gameObject.GetComponent<SettingsGroup>().middlePos = -600f;
+			sett.gameObject.GetComponent<SettingsGroup>().groupPos = 600f;
 		}
 	}
 }

@@ -12,19 +12,19 @@ public class SettingsBack : MonoBehaviour
 
 	public virtual void OnMouseDown () {
 		StartCoroutine_Auto(QueueA());
-		(bg.gameObject.GetComponent ("MenuBG") as MenuBG).stop = false;
-		(main.gameObject.GetComponent ("MenuGroup") as MenuGroup).stop = false;
+		bg.gameObject.GetComponent<MenuBG>().stop = false;
+		main.gameObject.GetComponent<MenuGroup>().stop = false;
 	}
 	/// <summary>
 	/// Main returns to 0 while settings slides toward -600; after 0.5 s settings jumps to 600,
 	/// ready to slide in from that side next time.
 	/// </summary>
 	public virtual IEnumerator QueueA () {
-		(main.gameObject.GetComponent ("MenuGroup") as MenuGroup).middlePos = 0f;
-		(main.gameObject.GetComponent ("MenuGroup") as MenuGroup).groupPos = 600f;
-		(sett.gameObject.GetComponent ("SettingsGroup") as SettingsGroup).middlePos = -600f;
+		main.gameObject.GetComponent<MenuGroup>().middlePos = 0f;
+		main.gameObject.GetComponent<MenuGroup>().groupPos = 600f;
+		sett.gameObject.GetComponent<SettingsGroup>().middlePos = -600f;
 		yield return new WaitForSeconds (0.5f);
-		(sett.gameObject.GetComponent ("SettingsGroup") as SettingsGroup).middlePos = 600f;
-		(sett.gameObject.GetComponent ("SettingsGroup") as SettingsGroup).groupPos = 600f;
+		sett.gameObject.GetComponent<SettingsGroup>().middlePos = 600f;
+		sett.gameObject.GetComponent<SettingsGroup>().groupPos = 600f;
 	}
 }

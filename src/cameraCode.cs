@@ -33,7 +33,7 @@ public class cameraCode : MonoBehaviour
 	/// Seeing the player ends the game through ResumeMenu.
 	/// </summary>
 	public virtual void SpawnEnemy (Vector3 endPosition) {
-		(guiThings.GetComponent ("ResumeMenu") as ResumeMenu).gameOver = true;
+		guiThings.GetComponent<ResumeMenu>().gameOver = true;
 	}
 
 	// pingpong
@@ -51,7 +51,7 @@ public class cameraCode : MonoBehaviour
 	public virtual void Cone () {
 		RaycastHit hit = new RaycastHit();
 		float scaleChange, moveChange;
-		if (Physics.Raycast(glass.position, -glass.forward, out hit, (float) 30)) {
+		if (Physics.Raycast(glass.position, -glass.forward, out hit, 30)) {
 				// A hit at 13 m gives scale 5 and offset -36.5; x and z scale at 1/6.25 of y.
 				scaleChange = hit.distance / 2.6f; //Line of sight
 				moveChange = scaleChange * -7.3f;

@@ -65,7 +65,7 @@ public class robot_explorer : MonoBehaviour
 		float scaleChange, moveChange;
 		// Only mask2 layers cut the cone; a hit at 9.1 m gives scale 1 and offset 7.5, and a miss
 		// uses what a 20 m hit gives.
-		if (Physics.Raycast(lightHouse.position, lightHouse.forward, out hit, (float) 20, (int) (mask2))) {
+		if (Physics.Raycast(lightHouse.position, lightHouse.forward, out hit, 20, mask2)) {
 				scaleChange = hit.distance / 9.1f; //Line of sight
 				moveChange = scaleChange * 7.5f;
 		} else {
@@ -91,7 +91,7 @@ public class robot_explorer : MonoBehaviour
 		lightHouse.Rotate (Vector3.up * rotationSpeed);
 		RaycastHit hit = new RaycastHit();
 		// Only a rigidbody tagged Player counts; playerSeen stays set until Reload.
-		if (Physics.Raycast(lightHouse.position, lightHouse.forward, out hit, (float) 25, mask3) && hit.rigidbody && hit.rigidbody.tag == "Player")
+		if (Physics.Raycast(lightHouse.position, lightHouse.forward, out hit, 25, mask3) && hit.rigidbody && hit.rigidbody.tag == "Player")
 			playerSeen = true;
 	}
 
@@ -106,7 +106,7 @@ public class robot_explorer : MonoBehaviour
 	public virtual void DetectTarget () {
 		if (getBack) {
 			// When a mask layer blocks the straight line, the robot detours via middlePos.
-			if (Physics.Linecast(transform.position, startPos, (int) (mask))) {
+			if (Physics.Linecast(transform.position, startPos, mask)) {
 				target = middlePos;
 			}
 			else {
@@ -114,7 +114,7 @@ public class robot_explorer : MonoBehaviour
 			}
 		}
 		if (!getBack) {
-			if (Physics.Linecast(transform.position, endPos, (int) (mask))) {
+			if (Physics.Linecast(transform.position, endPos, mask)) {
 				target = middlePos;
 			}
 			else {
@@ -142,7 +142,7 @@ public class robot_explorer : MonoBehaviour
 			else {
 				// While waiting, speed equals the distance to endPos, slowing on approach and
 				// stopping inside 1 unit.
-				if (Vector3.Distance(transform.position, endPos) >= (float) 1)
+				if (Vector3.Distance(transform.position, endPos) >= 1)
 					rigidbody.velocity = transform.forward * Vector3.Distance(transform.position, endPos);
 				else
 					rigidbody.velocity = transform.forward * 0f;

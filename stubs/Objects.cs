@@ -53,8 +53,6 @@ namespace UnityEngine {
 			return c;
 		}
 
-		public Component GetComponent (Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-		public Component GetComponent (string type) => components.FirstOrDefault(c => c.GetType().Name == type);
 		public T GetComponent<T> () where T : Component => components.OfType<T>().FirstOrDefault();
 		public T[] GetComponents<T> () where T : Component => components.OfType<T>().ToArray();
 
