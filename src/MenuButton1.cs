@@ -22,10 +22,7 @@ public class MenuButton1 : MonoBehaviour
 
 		Rect inset = texture.pixelInset;
 		inset.y = groupPos + pos;
-		texture.pixelInset = inset;
-
-		inset = texture.pixelInset;
-		inset.x = texture.pixelInset.y * angle + offset;
+		inset.x = inset.y * angle + offset;
 		texture.pixelInset = inset;
 	}
 }
